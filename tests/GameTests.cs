@@ -115,6 +115,8 @@ public class GameTests {
 	{
 		Taps("laks", "menu_item_2");
 		AssertNail("Laks", "game2/lak/2", "game2/forma/4");
+		// Each layer paints its own copy of the shape.
+		Assert.Equal(Art("game2/forma/4"), SpriteOf("Formas").texture.GetPixel(500, 500));
 		
 		// A new shape gets the last polish painted again.
 		Taps("back_btn_1", "formas", "menu_item_1");
