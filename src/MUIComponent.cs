@@ -28,6 +28,7 @@ public class MUIComponent : MonoBehaviour {
 	public void setAligment(AligmentType type, Vector2 offset)
 	{
 		Rect view = MApplication.instance.worldViewArea;
-		transform.position = new Vector3(view.xMax + offset.x / 100f - size.x / 2, view.yMax + offset.y / 100f - size.y / 2, transform.position.z);
+		Vector2 extent = size;
+		transform.position = new Vector3(view.xMax + offset.x / 100f - extent.x / 2, view.yMax + offset.y / 100f - extent.y / 2, transform.position.z);
 	}
 }
