@@ -24,7 +24,7 @@ public static class Program {
 				Host.banner.Show();
 				Host.Frame();
 			}
-			else if (GameObject.Find(word) != null)
+			else if (Host.buttons.Contains(word))
 				Host.Tap(word);
 			else
 				Console.WriteLine("no such button: " + word);

@@ -1,6 +1,5 @@
 // Stand-in for Unity's rendering, sprites, textures, colliders and sound: the members called, no more.
 // Pixels are really stored, read and written; nothing is drawn, and the speaker only counts its plays.
-using System;
 
 namespace UnityEngine {
 	public class Renderer : Component {
