@@ -13,8 +13,8 @@ public class FullScreenBanner : MonoBehaviour {
 	{
 		try
 		{
-			AndroidJavaObject pluginClass = new AndroidJavaObject("com.am.unity.Events");
-			pluginClass.CallStatic("showInterstitial");
+			using (AndroidJavaObject pluginClass = new AndroidJavaObject("com.am.unity.Events"))
+				pluginClass.CallStatic("showInterstitial");
 
 			msg = "Success!";
 		}

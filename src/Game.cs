@@ -371,22 +371,32 @@ public class Game : MScene {
 		}
 		else if (state == "laks")
 		{
-			sprite_1 = Instantiate(getUIComponent ("Laks").GetComponent<SpriteRenderer>().sprite) as Sprite;
+			// Painted onto a fresh copy of the unpainted shape, so that an earlier choice leaves nothing behind.
+			sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
 			sprite_2 = Resources.Load<Sprite>("game2/lak/" + ((list_number - 1) * 4 + i));
-			drow(sprite_1, sprite_2, "Laks");
-			show_uicomponent("Laks");
-			last_lak_not_picture = true;
-			// Remembered so that a later shape change can repaint it.
-			last_lak_not_picture_number = (list_number - 1) * 4 + i;
+			
+			// An empty slot has no polish: nothing is painted or remembered.
+			if (sprite_2 != null)
+			{
+				drow(sprite_1, sprite_2, "Laks");
+				show_uicomponent("Laks");
+				last_lak_not_picture = true;
+				// Remembered so that a later shape change can repaint it.
+				last_lak_not_picture_number = (list_number - 1) * 4 + i;
+			}
 		}
 		else if (state == "pictures")
 		{
-			sprite_1 = Instantiate(getUIComponent ("Pictures").GetComponent<SpriteRenderer>().sprite) as Sprite;
+			sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
 			sprite_2 = Resources.Load<Sprite>("game2/picture/" + ((list_number - 1) * 4 + i));
-			drow(sprite_1, sprite_2, "Pictures");
-			show_uicomponent("Pictures");
-			last_lak_not_picture = false;
-			last_lak_not_picture_number = (list_number - 1) * 4 + i;
+			
+			if (sprite_2 != null)
+			{
+				drow(sprite_1, sprite_2, "Pictures");
+				show_uicomponent("Pictures");
+				last_lak_not_picture = false;
+				last_lak_not_picture_number = (list_number - 1) * 4 + i;
+			}
 		}
 		else if (state == "stickers")
 		{

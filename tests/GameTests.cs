@@ -133,9 +133,11 @@ public class GameTests {
 	}
 	
 	[Fact]
-	public void TransparentPartOfTheShapeStaysUnpainted ()
+	public void TransparentPartOfTheShapeStaysUnpaintedButAnEarlierPaintBlocksNothing ()
 	{
-		SpriteOf("Laks").texture.SetPixel(500, 500, new Color(0, 0, 0, 0));
+		SpriteOf("Formas").texture.SetPixel(500, 500, new Color(0, 0, 0, 0));
+		// As an earlier polish with a transparent part would leave it.
+		SpriteOf("Laks").texture.SetPixel(501, 500, new Color(0, 0, 0, 0));
 		Taps("laks", "menu_item_1");
 		Assert.Equal(0, SpriteOf("Laks").texture.GetPixel(500, 500).a);
 		Assert.Equal(Art("game2/lak/1"), SpriteOf("Laks").texture.GetPixel(501, 500));
@@ -156,12 +158,13 @@ public class GameTests {
 	}
 	
 	[Fact]
-	public void EmptyPolishSlotThrowsAndTheGameGoesOn ()
+	public void EmptyPolishSlotPaintsAndForgetsNothing ()
 	{
 		Taps("laks", "down_btn_1");
-		Assert.Contains("NullReferenceException", Output(() => Host.Tap("menu_item_2")));
-		Host.Tap("menu_item_1");
-		AssertNail("Laks", "game2/lak/5", "game2/forma/4");
+		Assert.DoesNotContain("Exception", Output(() => Host.Tap("menu_item_2")));
+		AssertNail("Laks", "game2/lak/4", "game2/forma/4");
+		Taps("back_btn_1", "formas", "menu_item_1");
+		AssertNail("Laks", "game2/lak/4", "game2/forma/1");
 	}
 	
 	[Fact]

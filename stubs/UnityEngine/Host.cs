@@ -90,7 +90,7 @@ namespace UnityEngine {
 	/// The bridge to an Android Java class. No machine here runs Android: it writes each call it is
 	/// asked for to standard output.
 	/// </summary>
-	public class AndroidJavaObject {
+	public class AndroidJavaObject : IDisposable {
 		readonly string className;
 		
 		public AndroidJavaObject (string className, params object[] args)
@@ -101,6 +101,13 @@ namespace UnityEngine {
 		public void CallStatic (string methodName, params object[] args)
 		{
 			Console.WriteLine ("Android: " + className + "." + methodName + "(" + string.Join (", ", args) + ")");
+		}
+		
+		/// <summary>
+		/// Releases the Java reference; the stand-in holds none.
+		/// </summary>
+		public void Dispose ()
+		{
 		}
 	}
 }
