@@ -371,13 +371,13 @@ public class Game : MScene {
 		}
 		else if (state == "laks")
 		{
-			// Painted onto a fresh copy of the unpainted shape, so that an earlier choice leaves nothing behind.
-			sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
 			sprite_2 = Resources.Load<Sprite>("game2/lak/" + ((list_number - 1) * 4 + i));
 			
 			// An empty slot has no polish: nothing is painted or remembered.
 			if (sprite_2 != null)
 			{
+				// Painted onto a fresh copy of the unpainted shape, so that an earlier choice leaves nothing behind.
+				sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
 				drow(sprite_1, sprite_2, "Laks");
 				show_uicomponent("Laks");
 				last_lak_not_picture = true;
@@ -387,11 +387,11 @@ public class Game : MScene {
 		}
 		else if (state == "pictures")
 		{
-			sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
 			sprite_2 = Resources.Load<Sprite>("game2/picture/" + ((list_number - 1) * 4 + i));
 			
 			if (sprite_2 != null)
 			{
+				sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
 				drow(sprite_1, sprite_2, "Pictures");
 				show_uicomponent("Pictures");
 				last_lak_not_picture = false;
