@@ -510,12 +510,10 @@ public class Game : MScene {
 		{
 			for (int j = tex.height - 331; j > 0 ; j--)
 			{
-				int pixelX = i;
-				int pixelY = j;
 				// The alpha test keeps the paint inside the opaque nail area of sr.
 				if ( texPixels [i][j].a != 0)
 				{ 
-					tex.SetPixel (pixelX, pixelY, brushPixels [i][j]);
+					tex.SetPixel (i, j, brushPixels [i][j]);
 				}
 			}
 		}
@@ -557,11 +555,9 @@ public class Game : MScene {
 		{
 			for (int j = tex.height - 1; j > tex.height - 115 ; j--)
 			{
-				int pixelX = i;
-				int pixelY = j;
 				if ( texPixels [i][j].a != 0)
 				{ 
-					tex.SetPixel (pixelX, pixelY, brushPixels [i][j]);
+					tex.SetPixel (i, j, brushPixels [i][j]);
 				}
 			}
 		}
