@@ -18,8 +18,8 @@ public class Game : MScene {
 	/// page 2 slot 3 loads item 7.
 	/// </summary>
 	int list_number = 1;
-	Sprite sprite_1;
-	Sprite sprite_2;
+	Sprite paint_base;
+	Sprite paint;
 	bool main_menu_is_hidden;
 	bool afterscale;
 	
@@ -214,9 +214,9 @@ public class Game : MScene {
 		
 		// Paints polish 4 onto the shape, and last_lak_not_picture_number is set to 4 below to
 		// match.
-		sprite_1 = Instantiate(getUIComponent ("Laks").GetComponent<SpriteRenderer>().sprite) as Sprite;
-		sprite_2 = Resources.Load<Sprite>("game2/lak/4");
-		drow(sprite_1, sprite_2, "Laks");
+		paint_base = Instantiate(getUIComponent ("Laks").GetComponent<SpriteRenderer>().sprite) as Sprite;
+		paint = Resources.Load<Sprite>("game2/lak/4");
+		drow(paint_base, paint, "Laks");
 		
 		GameObject.Find("Slider").GetComponent<MSlider>().value = 0.9f;//90
 		
@@ -320,16 +320,16 @@ public class Game : MScene {
 			// or picture is painted again onto the new shape.
 			if (last_lak_not_picture)
 			{
-				sprite_1 = Instantiate(getUIComponent ("Laks").GetComponent<SpriteRenderer>().sprite) as Sprite;
-				sprite_2 = Resources.Load<Sprite>("game2/lak/" + last_lak_not_picture_number);
-				drow(sprite_1, sprite_2, "Laks");
+				paint_base = Instantiate(getUIComponent ("Laks").GetComponent<SpriteRenderer>().sprite) as Sprite;
+				paint = Resources.Load<Sprite>("game2/lak/" + last_lak_not_picture_number);
+				drow(paint_base, paint, "Laks");
 				show_uicomponent("Laks");
 			}
 			else
 			{
-				sprite_1 = Instantiate(getUIComponent ("Pictures").GetComponent<SpriteRenderer>().sprite) as Sprite;
-				sprite_2 = Resources.Load<Sprite>("game2/picture/" + last_lak_not_picture_number);
-				drow(sprite_1, sprite_2, "Pictures");
+				paint_base = Instantiate(getUIComponent ("Pictures").GetComponent<SpriteRenderer>().sprite) as Sprite;
+				paint = Resources.Load<Sprite>("game2/picture/" + last_lak_not_picture_number);
+				drow(paint_base, paint, "Pictures");
 				show_uicomponent("Pictures");
 			}
 			
@@ -371,14 +371,14 @@ public class Game : MScene {
 		}
 		else if (state == "laks")
 		{
-			sprite_2 = Resources.Load<Sprite>("game2/lak/" + ((list_number - 1) * 4 + i));
+			paint = Resources.Load<Sprite>("game2/lak/" + ((list_number - 1) * 4 + i));
 			
 			// An empty slot has no polish: nothing is painted or remembered.
-			if (sprite_2 != null)
+			if (paint != null)
 			{
 				// Painted onto a fresh copy of the unpainted shape, so that an earlier choice leaves nothing behind.
-				sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
-				drow(sprite_1, sprite_2, "Laks");
+				paint_base = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
+				drow(paint_base, paint, "Laks");
 				show_uicomponent("Laks");
 				last_lak_not_picture = true;
 				// Remembered so that a later shape change can repaint it.
@@ -387,12 +387,12 @@ public class Game : MScene {
 		}
 		else if (state == "pictures")
 		{
-			sprite_2 = Resources.Load<Sprite>("game2/picture/" + ((list_number - 1) * 4 + i));
+			paint = Resources.Load<Sprite>("game2/picture/" + ((list_number - 1) * 4 + i));
 			
-			if (sprite_2 != null)
+			if (paint != null)
 			{
-				sprite_1 = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
-				drow(sprite_1, sprite_2, "Pictures");
+				paint_base = Instantiate(getUIComponent ("Formas").GetComponent<SpriteRenderer>().sprite) as Sprite;
+				drow(paint_base, paint, "Pictures");
 				show_uicomponent("Pictures");
 				last_lak_not_picture = false;
 				last_lak_not_picture_number = (list_number - 1) * 4 + i;
