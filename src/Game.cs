@@ -616,30 +616,30 @@ public class Game : MScene {
 			// height / hand height: a view of 10 and a hand of 12 give about 0.83.
 			if (getSprite("Hands").GetComponent <MSprite> ().height > MApplication.instance.worldViewArea.height - getSprite("down_btn_1").GetComponent <MSprite> ().height)
 			{
-				Vector3 scale_2 = getSprite("Hands").GetComponent <Transform> ().localScale;
-				scale_2.Set ((MApplication.instance.worldViewArea.height - getSprite("down_btn_1").GetComponent <MSprite> ().height + getSprite("down_btn_1").GetComponent <MSprite> ().height) /
+				Vector3 hand_scale = getSprite("Hands").GetComponent <Transform> ().localScale;
+				hand_scale.Set ((MApplication.instance.worldViewArea.height - getSprite("down_btn_1").GetComponent <MSprite> ().height + getSprite("down_btn_1").GetComponent <MSprite> ().height) /
 				                  getSprite("Hands").GetComponent <MSprite> ().height, 
 				                 (MApplication.instance.worldViewArea.height - getSprite("down_btn_1").GetComponent <MSprite> ().height + getSprite("down_btn_1").GetComponent <MSprite> ().height) /
-				                 getSprite("Hands").GetComponent <MSprite> ().height, scale_2.z);
-				getSprite("Hands").GetComponent <Transform> ().localScale = scale_2;
+				                 getSprite("Hands").GetComponent <MSprite> ().height, hand_scale.z);
+				getSprite("Hands").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Hands").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 				
-				getSprite("Jeweleries").GetComponent <Transform> ().localScale = scale_2;
+				getSprite("Jeweleries").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Jeweleries").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 				
-				getSprite("Laks").GetComponent <Transform> ().localScale = scale_2;
+				getSprite("Laks").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Laks").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 				
-				getSprite("Rings").GetComponent <Transform> ().localScale = scale_2;
+				getSprite("Rings").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Rings").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 				
-				getSprite("Stickers").GetComponent <Transform> ().localScale = scale_2;
+				getSprite("Stickers").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Stickers").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 				
-				getSprite("Pictures").GetComponent <Transform> ().localScale = scale_2;
+				getSprite("Pictures").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Pictures").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 				
-				getSprite("Formas").GetComponent <Transform> ().localScale = scale_2;
+				getSprite("Formas").GetComponent <Transform> ().localScale = hand_scale;
 				getSprite("Formas").GetComponent <MUIComponent> ().setAligment (MUIComponent.AligmentType.TOP_RIGHT, new Vector2(-398, 0));
 			}
 			
