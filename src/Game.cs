@@ -56,7 +56,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 
 		};
 
@@ -66,7 +66,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 		};
 
 		getButton("jeweleries").onClick = delegate (MButton button) {
@@ -75,7 +75,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 		};
 		
 		getButton("rings").onClick = delegate (MButton button) {
@@ -84,7 +84,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 		};
 
 		getButton("hands").onClick = delegate (MButton button) {
@@ -93,7 +93,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 		};
 		
 		GameObject.Find("Slider").GetComponent<MSlider>().value = 0.1f;//10
@@ -104,7 +104,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 		};
 		
 		getButton("stickers").onClick = delegate (MButton button) {
@@ -113,7 +113,7 @@ public class Game : MScene {
 			list_number = 1;
 			
 			hide_main_menu();
-			main_menu_button_clicklistener();
+			fill_additional_menu();
 		};
 		
 		getButton("menu_item_1").onClick = delegate (MButton button) {
@@ -145,37 +145,37 @@ public class Game : MScene {
 			if (state == "formas" && Resources.Load<Sprite>("game2/forma/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 			else if (state == "hands" && Resources.Load<Sprite>("game2/hand/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 			else if (state == "laks" && Resources.Load<Sprite>("game2/lak/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 			else if (state == "rings" && Resources.Load<Sprite>("game2/ring/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 			else if (state == "jeweleries" && Resources.Load<Sprite>("game2/jewelery/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 			else if (state == "pictures" && Resources.Load<Sprite>("game2/picture/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 			else if (state == "stickers" && Resources.Load<Sprite>("game2/sticker/icon/" + (list_number * 4 + 1)) != null)
 			{
 				list_number++;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 		};
 		
@@ -187,7 +187,7 @@ public class Game : MScene {
 			if (list_number > 1)
 			{
 				list_number--;
-				main_menu_button_clicklistener();
+				fill_additional_menu();
 			}
 		};
 		
@@ -412,7 +412,7 @@ public class Game : MScene {
 		}
 	}
 	
-	void main_menu_button_clicklistener()
+	void fill_additional_menu()
 	{
 	
 		// Fills slots 1 to 4. A missing icon clears its slot, which shows where the list ends.
